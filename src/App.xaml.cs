@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace TeldaLin
+{
+    public partial class App : Application
+    {
+    }
+}
