@@ -160,6 +160,10 @@ namespace TeldaLin
                     txtDirectory.Text = dlg.SelectedPath;                 
                     botDir = dlg.SelectedPath;
                     loadSettings();
+                    foreach (Champion champion in champions.getAllChampions())
+                    {
+                        champList.Items.Add(champion.getSaveAs());
+                    }
                     moveScripts();
                     populateAllScripts();                 
                     saveSettings();                    
@@ -383,7 +387,8 @@ namespace TeldaLin
 
         /// <summary>
         /// SelectedIndex is -1 when nothing is selected, for example after the selected profile is
-        /// deleted. The move buttons are then disabled and the profile's list is cleared.
+        /// deleted. No profile is then current, the move buttons are disabled and the profile's
+        /// list is cleared.
         /// </summary>
         private void champList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -398,6 +403,7 @@ namespace TeldaLin
             else
             {
                 
+                currentChampion = null;
                 disableMoveButtons();             
                 lblName.Content = "No profile selected";
                 currentScriptsList.Items.Clear();
