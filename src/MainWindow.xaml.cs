@@ -21,6 +21,7 @@ namespace TeldaLin
         Champions champions = new Champions();
         Champion currentChampion = null;
         String botDir = "";
+        FileSystemWatcher watcher = null;
         public MainWindow()
         {
             InitializeComponent();
@@ -441,7 +442,15 @@ namespace TeldaLin
             if(File.Exists(getConf())){
                 FileStream dfs = new FileStream(getConf(), FileMode.Open, FileAccess.Read, FileShare.Read);
                 Config tmp = null;
-                tmp = (Config)DeSerialize(dfs);
+                try
+                {
+                    tmp = (Config)DeSerialize(dfs);
+                }
+                finally
+                {
+                    dfs.Close();
+                    dfs.Dispose();
+                }
                 this.champions = tmp.getChampions();
                 this.botDir = tmp.getDir();
                 this.txtDirectory.Text = botDir;
@@ -449,8 +458,6 @@ namespace TeldaLin
                 {
                     enableAll();
                 }
-                dfs.Close();
-                dfs.Dispose();
             }
             else
             {
@@ -632,11 +639,15 @@ namespace TeldaLin
         /// <summary>
         /// The watched folder must already exist. Only creating, deleting and renaming .lua files
         /// refreshes the lists. Edits to a file's content do not, because no Changed handler is
-        /// attached.
+        /// attached. The watcher of a previously chosen folder is disposed first.
         /// </summary>
         private void createWatcher()
         {
-            FileSystemWatcher watcher = new FileSystemWatcher();
+            if (watcher != null)
+            {
+                watcher.Dispose();
+            }
+            watcher = new FileSystemWatcher();
             watcher.Path = getCustomScriptDir();
 
             // Only watch lua files.
@@ -790,8 +801,9 @@ namespace TeldaLin
 
         /// <summary>
         /// Shows the image, then starts a one-second fade from 1 to 0 one second after Begin.
-        /// FillBehavior.Stop returns the property to its base value when the fade ends. The
-        /// assignment after Begin makes that base value 0, so the image stays hidden.
+        /// Before the fade begins the image shows its base value, 1. FillBehavior.Stop returns the
+        /// property to its base value when the fade ends, so the Completed handler makes that base
+        /// value 0, and the image stays hidden.
         /// </summary>
         private void animate()
         {
@@ -814,8 +826,8 @@ namespace TeldaLin
             sb.Children.Add(fade);
             
 
+            sb.Completed += (s, args) => imgLoaded.Opacity = 0;
             sb.Begin(this);
-            imgLoaded.Opacity = 0;
 
         }
     }
