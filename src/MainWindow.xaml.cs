@@ -441,18 +441,18 @@ namespace TeldaLin
         {
             if(File.Exists(getConf())){
                 FileStream dfs = new FileStream(getConf(), FileMode.Open, FileAccess.Read, FileShare.Read);
-                Config tmp = null;
+                Config config = null;
                 try
                 {
-                    tmp = (Config)DeSerialize(dfs);
+                    config = (Config)DeSerialize(dfs);
                 }
                 finally
                 {
                     dfs.Close();
                     dfs.Dispose();
                 }
-                this.champions = tmp.getChampions();
-                this.botDir = tmp.getDir();
+                this.champions = config.getChampions();
+                this.botDir = config.getDir();
                 this.txtDirectory.Text = botDir;
                 if (botDir.Length > 0)
                 {
@@ -578,31 +578,29 @@ namespace TeldaLin
         private void Button_Click_5(object sender, RoutedEventArgs e)
         {
             animate();
-            // Here source is the program's Scripts folder and is the copy destination; target is
-            // the script store the files are copied from.
-            DirectoryInfo source = new DirectoryInfo(getScriptDir());
-            DirectoryInfo target = new DirectoryInfo(getCustomScriptDir());
+            DirectoryInfo scriptDir = new DirectoryInfo(getScriptDir());
+            DirectoryInfo scriptStore = new DirectoryInfo(getCustomScriptDir());
 
             /*first clear the script dir in LOL */
 
-            foreach (System.IO.FileInfo file in source.GetFiles())
+            foreach (System.IO.FileInfo file in scriptDir.GetFiles())
                 file.Delete();
 
             
           /* now copy the selected scripts back */
 
-            foreach (FileInfo fi in target.GetFiles())
+            foreach (FileInfo fi in scriptStore.GetFiles())
             {
 
                 // A name in both lists is copied twice. The overwrite flag makes the second copy
                 // replace the first instead of throwing.
                 if (globalList.Items.Contains(fi.Name))
                 {
-                    fi.CopyTo(System.IO.Path.Combine(source.ToString(), fi.Name), true);
+                    fi.CopyTo(System.IO.Path.Combine(scriptDir.ToString(), fi.Name), true);
                 }
                 if (currentScriptsList.Items.Contains(fi.Name))
                 {
-                    fi.CopyTo(System.IO.Path.Combine(source.ToString(), fi.Name), true);
+                    fi.CopyTo(System.IO.Path.Combine(scriptDir.ToString(), fi.Name), true);
                 }
             }
         }
@@ -774,27 +772,27 @@ namespace TeldaLin
         private void ListBoxItem_MouseDoubleClick2(object sender, MouseButtonEventArgs e)
         {
             animate();
-            DirectoryInfo source = new DirectoryInfo(getScriptDir());
-            DirectoryInfo target = new DirectoryInfo(getCustomScriptDir());
+            DirectoryInfo scriptDir = new DirectoryInfo(getScriptDir());
+            DirectoryInfo scriptStore = new DirectoryInfo(getCustomScriptDir());
 
             /*first clear the script dir in LOL */
 
-            foreach (System.IO.FileInfo file in source.GetFiles())
+            foreach (System.IO.FileInfo file in scriptDir.GetFiles())
                 file.Delete();
 
 
             /* now copy the selected scripts back */
 
-            foreach (FileInfo fi in target.GetFiles())
+            foreach (FileInfo fi in scriptStore.GetFiles())
             {
 
                 if (globalList.Items.Contains(fi.Name))
                 {
-                    fi.CopyTo(System.IO.Path.Combine(source.ToString(), fi.Name), true);
+                    fi.CopyTo(System.IO.Path.Combine(scriptDir.ToString(), fi.Name), true);
                 }
                 if (currentScriptsList.Items.Contains(fi.Name))
                 {
-                    fi.CopyTo(System.IO.Path.Combine(source.ToString(), fi.Name), true);
+                    fi.CopyTo(System.IO.Path.Combine(scriptDir.ToString(), fi.Name), true);
                 }
             }
         }
