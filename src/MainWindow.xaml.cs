@@ -224,7 +224,7 @@ namespace TeldaLin
 
         private void disableMoveButtons()
         {
-            btnAdd.IsEnabled = false;;
+            btnAdd.IsEnabled = false;
             btnAddAll.IsEnabled = false;
             btnRemove.IsEnabled = false;
             btnRemoveall.IsEnabled = false;
@@ -498,8 +498,7 @@ namespace TeldaLin
             b.FilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
             // The binder limits which types the config stream may instantiate; see ConfigBinder.
             b.Binder = new ConfigBinder();
-           Object o = b.Deserialize(Stream);
-            return o;
+            return b.Deserialize(Stream);
         }
 
         private sealed class ConfigBinder : SerializationBinder
@@ -670,9 +669,7 @@ namespace TeldaLin
 
         private void fileSystemWatcher1_Changed(Object sender, FileSystemEventArgs e)
         {
-            Action action = () => refreshDirectory();
-
-            Dispatcher.Invoke(action);
+            Dispatcher.Invoke(() => refreshDirectory());
         }
 
         /// <summary>
@@ -681,23 +678,17 @@ namespace TeldaLin
         /// </summary>
         private void fileSystemWatcher1_Created(object sender, FileSystemEventArgs e)
         {
-            Action action = () => refreshDirectory();
-
-            Dispatcher.Invoke(action);
+            Dispatcher.Invoke(() => refreshDirectory());
         }
 
         private void fileSystemWatcher1_Deleted(object sender, FileSystemEventArgs e)
         {
-            Action action = () => refreshDirectory();
-
-            Dispatcher.Invoke(action);
+            Dispatcher.Invoke(() => refreshDirectory());
         }
 
         private void fileSystemWatcher1_Renamed(Object sender, RenamedEventArgs e)
         {
-            Action action = () => refreshDirectory();
-
-            Dispatcher.Invoke(action);
+            Dispatcher.Invoke(() => refreshDirectory());
         }
 
         /// <summary>
